@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Installs what the build and the tests need from Debian, builds everything and runs the tests.
+set -euo pipefail
+cd "$(dirname "$0")"
+apt-get update
+DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete xvfb xauth
+xvfb-run -a dotnet test WindowsFormsApplication1.sln
