@@ -17,4 +17,30 @@ public class CryptoSnakeTests
         Assert.False(canonicalizer.TranslateToCanonical("<a><b></a>"));
         Assert.StartsWith("Ошибка загрузки XML", canonicalizer.Error);
     }
+
+    [Fact]
+    public void HashGivesGostR341194DigestAgainOnTheSameObject()
+    {
+        var hasher = new HashCreater();
+        Assert.True(hasher.Hash("abc"));
+        Assert.Equal("soUFbb8Y1zktdnc2lSTdFHR0We2BQ5l+Fjsphvkv1Cw=", hasher.HashValueAsBase64);
+        Assert.True(hasher.Hash("message digest"));
+        Assert.Equal("vGBB3SqkAev6bpiGc0F0/r20cpqpctYPVJrDmylyG6A=", hasher.HashValueAsBase64);
+    }
+
+    [Fact]
+    public void HashFailsWhenTheSharedLengthIsTooSmallForTheDigest()
+    {
+        Config.HASH_LENGTH = 16;
+        try
+        {
+            var hasher = new HashCreater();
+            Assert.False(hasher.Hash("abc"));
+            Assert.EndsWith("CryptGetHashParam", hasher.Error);
+        }
+        finally
+        {
+            Config.HASH_LENGTH = 32;
+        }
+    }
 }
