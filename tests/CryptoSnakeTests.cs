@@ -9,9 +9,9 @@ public class CryptoSnakeTests
         var canonicalizer = new XMLCanonicalizer();
         Assert.True(canonicalizer.TranslateToCanonical(
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
-            "<doc xmlns=\"urn:a\" xmlns:b=\"urn:b\" id=\"1\"><b:item kind=\"x\">one</b:item><c/>fish &amp; &lt;chips&gt;</doc>"));
+            "<doc xmlns=\"urn:a\" xmlns:b=\"urn:b\" id=\"1\"><b:item kind=\"x &amp; &quot;y&quot; &lt;z\">one</b:item><c/>fish &amp; &lt;chips&gt;</doc>"));
         Assert.Equal(
-            "<n1:doc xmlns:n1=\"urn:a\" id=\"1\"><n1:item xmlns:n1=\"urn:b\" kind=\"x\">one</n1:item><n1:c></n1:c>fish &amp; &lt;chips&gt;</n1:doc>",
+            "<n1:doc xmlns:n1=\"urn:a\" id=\"1\"><n1:item xmlns:n1=\"urn:b\" kind=\"x &amp; &quot;y&quot; &lt;z\">one</n1:item><n1:c></n1:c>fish &amp; &lt;chips&gt;</n1:doc>",
             canonicalizer.XMLCanonicalizerResult);
 
         Assert.False(canonicalizer.TranslateToCanonical("<a><b></a>"));

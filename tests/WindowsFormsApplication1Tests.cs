@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -109,6 +110,16 @@ public class WindowsFormsApplication1Tests
             chosen.selectedRow.OrderBy(path => path.Length).ToArray());
 
         Assert.Empty(Choose(table, grid => { }, DialogResult.Cancel).selectedRow);
+
+        // A click on a data cell, as a user makes it, chooses that cell's row.
+        frmChooseMEDPI clicked = Choose(table, grid =>
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["PIDocumentID"].Index, 1, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+            Raise(grid, "OnMouseDown", click);
+            Raise(grid, "OnMouseUp", click);
+        }, DialogResult.OK);
+        Assert.Equal(new[] { Path.Combine(folder, "BACKUP", "OUT", "bare.xml") }, clicked.selectedRow);
 
         string log = Path.Combine(folder, "iexplore.log");
         Environment.SetEnvironmentVariable("IEXPLORE_LOG", log);

@@ -39,12 +39,15 @@ namespace CryptoSnake
                     if (!Crypto.CryptCreateHash(hProv, Config.ALG_ID, IntPtr.Zero, 0, ref hHash))
                     {
                         error = "Отказ получения хэш. Функция CryptCreateHash";
+                        Crypto.CryptReleaseContext(hProv, 0);
                         return false;
                     }
                     byte[] data = Encoding.UTF8.GetBytes(content);
                     if(!Crypto.CryptHashData(hHash, data, data.Length, 0))
                     {
                         error = "Отказ получения хэш. Функция CryptHashData";
+                        Crypto.CryptDestroyHash(hHash);
+                        Crypto.CryptReleaseContext(hProv, 0);
                         return false;
                     }
                     byte[] hashValue = new byte[Config.HASH_LENGTH];
@@ -54,6 +57,8 @@ namespace CryptoSnake
                     if (!Crypto.CryptGetHashParam(hHash, HP_HASHVAL, hashValue, ref Config.HASH_LENGTH, 0))
                     {
                         error = "Отказ получения хэш. Функция CryptGetHashParam";
+                        Crypto.CryptDestroyHash(hHash);
+                        Crypto.CryptReleaseContext(hProv, 0);
                         return false;
                     }
                     HashValueAsBase64 = Convert.ToBase64String(hashValue);
@@ -71,6 +76,7 @@ namespace CryptoSnake
                 }
                 else
                 {
+                    error = "Отказ получения хэш. Функция CryptAcquireContext";
                     return false;
                 }
             }

@@ -32,12 +32,13 @@ namespace CryptoSnake
                 error = "Ошибка загрузки XML: " + ex.Message;
                 return false;
             }
-            // The root element is taken as the document's last child, after any XML declaration.
-            return TranslateToCanonical(doc.LastChild);
+            // The root element is taken, whatever declaration, comment or instruction stands around it.
+            return TranslateToCanonical(doc.DocumentElement);
         }
 
         public bool TranslateToCanonical(XmlNode node)
         {
+            XMLCanonicalizerResult = "";
             return Canonical(node);
         }
 
@@ -50,14 +51,14 @@ namespace CryptoSnake
             {
                 // Every element gets the prefix n1, and the namespace is declared only when it
                 // differs from the parent's.
-                xmlnsString = (node.ParentNode != null && node.ParentNode.NamespaceURI == node.NamespaceURI) ? "" : $" xmlns:n1=\"{node.NamespaceURI}\"";
+                xmlnsString = (node.ParentNode != null && node.ParentNode.NamespaceURI == node.NamespaceURI) ? "" : $" xmlns:n1=\"{AttributeValue(node.NamespaceURI)}\"";
                 foreach (XmlAttribute attribute in node.Attributes)
                 {
                     // Existing namespace declarations are dropped, matched case-insensitively,
                     // because the n1 declaration replaces them.
                     if (attribute.Name.ToLower().IndexOf("xmlns") < 0)
                     {
-                        attributes += $" {attribute.Name}=\"{attribute.Value}\"";
+                        attributes += $" {attribute.Name}=\"{AttributeValue(attribute.Value)}\"";
                     }
                 }
                 XMLCanonicalizerResult += $"<n1:{node.LocalName}{xmlnsString}{attributes}>";
@@ -84,5 +85,11 @@ namespace CryptoSnake
             XMLCanonicalizerResult += $"{nodeValue}</n1:{node.LocalName}>";
             return true;
         } 
+
+        // Escapes what may not stand as it is inside a double-quoted attribute value.
+        static string AttributeValue(string value)
+        {
+            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace("\"", "&quot;");
+        }
     } 
 }

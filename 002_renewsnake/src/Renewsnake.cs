@@ -9,12 +9,14 @@ namespace renewsnake
     {
         public static bool Update(string progname, string version, string location)
         {
-            frmProgress frm = new frmProgress();
-            frm.progname = progname;
-            frm.location = location;
-            if (!CheckVersion(progname, version))
-                return false;
-            return frm.ShowDialog() == DialogResult.OK;
+            using (frmProgress frm = new frmProgress())
+            {
+                frm.progname = progname;
+                frm.location = location;
+                if (!CheckVersion(progname, version))
+                    return false;
+                return frm.ShowDialog() == DialogResult.OK;
+            }
         }
 
         private static bool CheckVersion(string progname, string version)
@@ -24,7 +26,7 @@ namespace renewsnake
                 try
                 {
                     byte[] data = wc.DownloadData(string.Format(Const.URL_VERSION, progname));
-                    string ver = System.Text.Encoding.ASCII.GetString(data);
+                    string ver = System.Text.Encoding.ASCII.GetString(data).Trim();
                     if (ver != version)
                     {
                         if (MessageBox.Show("Обновить программу на версию " + ver + " ?", "Вопрос", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)

@@ -58,6 +58,7 @@ namespace WindowsFormsApplication1
 			this.dataGridView1.Location = new System.Drawing.Point(16, 11);
 			this.dataGridView1.Name = "dataGridView1";
 			this.dataGridView1.ReadOnly = true;
+			this.dataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.dataGridView1.Size = new System.Drawing.Size(646, 241);
 			this.dataGridView1.TabIndex = 22;
 			this.dataGridView1.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.DataGridView1CellContentClick);

@@ -57,6 +57,7 @@ namespace WindowsFormsApplication1
 					// reaches the browser as one argument.
 					pr.StartInfo.Arguments = "\"" + html.Replace("\"", "") + "\"";
 					pr.Start();
+					pr.Dispose();
 				}
 			}
 		}

@@ -182,7 +182,7 @@ namespace WindowsFormsApplication1
                  if (cert.GetKeyAlgorithmParametersString().Length < 6) continue;
                  strSubject = cert.SubjectName.Name;
                  O = "";
-                 if (strSubject.IndexOf("CN=") > 0)
+                 if (strSubject.IndexOf("CN=") >= 0)
                  {
                      // Takes the CN value up to the next comma. For "O=X, CN=Ivanov, C=RU" this
                      // gives "Ivanov"; with no later comma, it takes the rest of the string.
@@ -201,6 +201,7 @@ namespace WindowsFormsApplication1
                  }); 
                 
             }
+            store.Close();
 
 
         }
