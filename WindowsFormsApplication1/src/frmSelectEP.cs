@@ -193,7 +193,7 @@ namespace WindowsFormsApplication1
  
                 dtEP.Rows.Add(new object[] {
                  WindowsFormsApplication1.Properties.Resources.usb,                
-                 cert.SerialNumber.ToString(),
+                 cert.SerialNumber,
                  O,
                  cert.SubjectName.Name,
                  cert.SignatureAlgorithm.FriendlyName,

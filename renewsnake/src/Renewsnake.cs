@@ -26,7 +26,7 @@ namespace renewsnake
                 try
                 {
                     byte[] data = wc.DownloadData(string.Format(Const.URL_VERSION, progname));
-                    string ver = System.Text.Encoding.ASCII.GetString(data).Trim();
+                    string ver = Encoding.ASCII.GetString(data).Trim();
                     if (ver != version)
                     {
                         if (MessageBox.Show("Обновить программу на версию " + ver + " ?", "Вопрос", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
